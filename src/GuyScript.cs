@@ -321,6 +321,7 @@ public class GuyScript : MonoBehaviour
                         Vector3 newvel = rb.velocity;
                         newvel.y=newvel.y+2.5f;
                         rb.velocity=newvel;
+                        jumping=true;
                         stucktimer=1.0f;
                         animstep=30;
                         delay=0.4f;
