@@ -53,7 +53,8 @@ public class JobTests
     static void Hit(string a, string b) => Loop.Hit(GameObject.Find(a), GameObject.Find(b), new Vector3(0f, 1f));
     int Sounds(string name) => output.ToString().Split('\n').Count(l => l.TrimEnd() == "sound " + name);
 
-    static void Place(string name, float x, float y) => GameObject.Find(name).transform.position = new Vector3(x, y);
+    static GameObject Bomb(float x, float y) =>
+        UnityEngine.Object.Instantiate(GameObject.Find("Saucer(Clone)").GetComponent<EnemyScript>().bomb, new Vector3(x, y), Quaternion.identity).gameObject;
 
     [Fact]
     public void MenusLoadTheirScenes()
@@ -283,7 +284,7 @@ public class JobTests
         while (Count("Bomb(Clone)") == 0) { Run(); }
         Run();
         Assert.Equal(1, Sounds("BombSound"));
-        Place("Bomb(Clone)", -7.2f, -3f);
+        GameObject.Find("Bomb(Clone)").transform.position = new Vector3(-7.2f, -3f);
         Hit("Bomb(Clone)", "Brick(Clone)");
         var blast = GameObject.Find("Blast(Clone)").transform;
         Assert.Equal(-3.2f, blast.position.y, 3);
@@ -320,8 +321,6 @@ public class JobTests
     public void BombsSparedAndBlastsOutOfReach()
     {
         Game();
-        GameObject Bomb(float x, float y) =>
-            UnityEngine.Object.Instantiate(GameObject.Find("Saucer(Clone)").GetComponent<EnemyScript>().bomb, new Vector3(x, y), Quaternion.identity).gameObject;
         var bomb = Bomb(0f, 0f);
         Loop.Hit(bomb, Bomb(0f, 0.1f), new Vector3(0f, 1f));
         Loop.Hit(bomb, GameObject.Find("Saucer(Clone)"), new Vector3(0f, 1f));
@@ -339,9 +338,7 @@ public class JobTests
     {
         Game(health: 1, fuel: 4);
         PlayerPrefs.SetInt("Fuel", 2);
-        while (Count("Bomb(Clone)") == 0) { Run(); }
-        Place("Bomb(Clone)", -7.2f, -3f);
-        Hit("Bomb(Clone)", "Brick(Clone)");
+        Loop.Hit(Bomb(-7.2f, -3f), GameObject.Find("Brick(Clone)"), new Vector3(0f, 1f));
         Run(2);
         Assert.Equal(1, PlayerPrefs.GetInt("Dying"));
         Run(170);
