@@ -78,8 +78,9 @@ public class GuyScript : MonoBehaviour
                 leftpress=false;
                 rightpress=false;
                 newduh=true;
-                // Without a jetpack a random jet press is cancelled so no "duh" plays for nothing.
-                if (badpress==1 && PlayerPrefs.GetInt("HasPack")==0) {
+                // Without a jetpack or fuel a random jet press is cancelled so no "duh" plays for
+                // nothing.
+                if (badpress==1 && (PlayerPrefs.GetInt("HasPack")==0 || PlayerPrefs.GetInt("Fuel")<=0)) {
                     newduh=false;
                     badpress=0;
                     presstimer=0;
@@ -110,19 +111,19 @@ public class GuyScript : MonoBehaviour
             // Each jet costs one fuel unit.
             PlayerPrefs.SetInt("Fuel",f-1);
         }
+        // Legless hops set stucktimer to keep jumping true for a second; otherwise landing clears
+        // it.
         if (stucktimer>0) {
             stucktimer=stucktimer-Time.deltaTime;
-        }
-        // Legless hops set stucktimer to keep jumping true for a second; otherwise jumping lasts
-        // only this frame and landing also clears it.
-        if (stucktimer<=0) {
-            jumping=false;
+            if (stucktimer<=0) {
+                jumping=false;
+            }
         }
         bool normalcheese=Input.GetKeyDown(KeyCode.S);
 
         if (normalcheese || badpress==2) {
             // A random cheese shortens the wait before the next random action.
-            if (badpress==2 && newduh) { PlayerPrefs.SetInt("NeedDuh",1); badtimer*=0.3f; }
+            if (badpress==2 && newduh) { PlayerPrefs.SetInt("NeedDuh",1); badtimer*=0.3f; presstimer=0; }
             var newcheese = Instantiate(cheese,new Vector3(transform.position.x+Random.Range(-0.1f,0.1f),transform.position.y-0.4f,-3),Quaternion.identity);
             newcheese.Rotate(new Vector3(0,0,Random.Range(-90,90)));
             Vector3 newPos=transform.position;

@@ -51,9 +51,8 @@ public class LandMaker : MonoBehaviour {
 		}
 		int numcrates = 0;
 		// Crates fill the 8 slots while their count is below level * 0.75, so level 2 gets 2
-		// crates and level 5 gets 4. From level 11 on, this asks for 9 crates, and the retry loop
-		// below never ends once all 8 slots are taken.
-		while (numcrates < level * 0.75f) {
+		// crates and level 5 gets 4; from level 11 on, all 8 slots are filled.
+		while (numcrates < level * 0.75f && numcrates < 8) {
 			int whichpos = Random.Range(0, 8);
 			if (ocpos[whichpos] == true) {
 				// A taken slot just rolls again, so the loop runs until enough distinct slots have

@@ -229,15 +229,23 @@ public class JobTests
     [Fact]
     public void HeadlessGuyPressesAtRandom()
     {
-        Game(head: 0);
+        Game(head: 0, fuel: 0);
         Input.keys.Add(KeyCode.A);
-        int right = 0, longest = 0;
+        int right = 0, longest = 0, cheesy = 0, most = 0, still = 0, stillest = 0;
         for (int i = 0; i < 1800; i++) {
+            int cheeses = Count("Cheese(Clone)");
+            var sprite = Guy.GetComponent<SpriteRenderer>().sprite;
             Run();
             right = Body.velocity.x == 1.7f ? right + 1 : 0;
             longest = Math.Max(longest, right);
+            cheesy = Count("Cheese(Clone)") > cheeses ? cheesy + 1 : 0;
+            most = Math.Max(most, cheesy);
+            still = Guy.GetComponent<SpriteRenderer>().sprite == sprite ? still + 1 : 0;
+            stillest = Math.Max(stillest, still);
         }
         Assert.True(longest > 5);
+        Assert.Equal(1, most);
+        Assert.InRange(stillest, 1, 8);
         Assert.InRange(Sounds("Duh1Sound") + Sounds("Duh2Sound") + Sounds("Duh3Sound"), 8, 60);
     }
 
