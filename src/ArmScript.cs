@@ -19,17 +19,17 @@ public class ArmScript : MonoBehaviour
         float cos;
         float sin;
         Vector3 pos = Input.mousePosition;
-        float ypos= pos.x/Screen.width;
+        float xpos= pos.x/Screen.width;
         // Stretches the 0..1 screen fraction to -0.2..1.2, so the clamp below reaches full tilt
         // slightly before either screen edge.
-        ypos=-0.2f+ypos*1.4f;            
+        xpos=-0.2f+xpos*1.4f;            
         float angle;
         // Facing is read every frame because the aim mirrors when the guy turns.
         int f= GetComponentInParent<GuyScript>().facing;
         if (f<0) {
-            angle=-90+180*ypos;
+            angle=-90+180*xpos;
         } else {
-            angle=90-180*ypos;            
+            angle=90-180*xpos;            
         }
 
         if (angle< -90) { angle=-90; }

@@ -13,12 +13,12 @@ public class BlastScript : MonoBehaviour
         // Assumes exactly one object tagged "Guy" exists; none would throw here.
         GameObject[] guys=GameObject.FindGameObjectsWithTag("Guy");
         Vector3 gpos = guys[0].transform.position;
-        float xdist= Mathf.Abs(gpos.x-opos.x);
+        float dist= Mathf.Abs(gpos.x-opos.x);
         // Damage box is 0.8 horizontally by 1.1 vertically around the blast centre.
-        if (xdist<0.8f) {
-            xdist= Mathf.Abs(gpos.y-opos.y);
-            if (xdist<1.1f) {
-                Debug.Log("Close enough Y"+xdist);
+        if (dist<0.8f) {
+            dist= Mathf.Abs(gpos.y-opos.y);
+            if (dist<1.1f) {
+                Debug.Log("Close enough Y"+dist);
                 int h=PlayerPrefs.GetInt("Health");
                 h--;
                 PlayerPrefs.SetInt("NeedOuch",1);

@@ -13,7 +13,7 @@ public class EnemyScript : MonoBehaviour
     private bool falling;
     private float fallvel;
     private float lastxvel;
-    private bool stuck;
+    private bool thumped;
     // Start is called before the first frame update
     void Start()
     {
@@ -29,7 +29,7 @@ public class EnemyScript : MonoBehaviour
             // Keeps the horizontal drift it had when hit.
             pos.x+=lastxvel;
             // Thump sounds only once per fall, on first crossing y -0.3.
-            if (pos.y<-0.3 && !stuck) { stuck=true; PlayerPrefs.SetInt("NeedThump",1); }
+            if (pos.y<-0.3 && !thumped) { thumped=true; PlayerPrefs.SetInt("NeedThump",1); }
             pos.y+=fallvel;
             // -3.6 is the ground; landing stops horizontal drift.
             if (pos.y<-3.6) { pos.y=-3.6f; lastxvel=0; }
@@ -69,7 +69,7 @@ public class EnemyScript : MonoBehaviour
             fallvel=0.1f;
             timer=3f;
             PlayerPrefs.SetInt("NeedAlienHit",1);
-            stuck=false;
+            thumped=false;
         }
     }
 

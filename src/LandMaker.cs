@@ -32,8 +32,8 @@ public class LandMaker : MonoBehaviour {
 		// up to 0.1 and tilted up to 45 degrees either way.
 		for (float y = -4.0f; y < -3.0f; y++) {
 			for (float x = -12.0f; x < 10.0f; x += 0.3f) {
-				float foo = x + Random.Range (-0.1f, 0.1f);
-				Transform newcube = Instantiate(brick, new Vector3(foo, y, 0.0f), Quaternion.identity);
+				float brickx = x + Random.Range (-0.1f, 0.1f);
+				Transform newcube = Instantiate(brick, new Vector3(brickx, y, 0.0f), Quaternion.identity);
 				newcube.Rotate(new Vector3(0.0f,0.0f, Random.Range (-45,45)));
 			}
 		}

@@ -37,12 +37,12 @@ public class ScrapScript : MonoBehaviour {
 	void Update () {
 		if (falling) {
 			vel += 2 * Time.deltaTime;
-			Vector3 foo = transform.position;
-			foo.y -= vel;
-			transform.position = foo;
+			Vector3 pos = transform.position;
+			pos.y -= vel;
+			transform.position = pos;
 			// The part falls with speed growing by 2 each second. The next level loads only once
 			// it has dropped below y = -160.
-			if (foo.y < -160) {
+			if (pos.y < -160) {
 				SceneManager.LoadScene("Game");
 			}
 		}

@@ -13,11 +13,11 @@ public class SwitchScript : MonoBehaviour {
 	void Update () {
 		if (!switched) { //move around in a lissajous figure
 			timer += Time.deltaTime;
-			Vector3 foo = transform.position;
+			Vector3 pos = transform.position;
 			// Taking the absolute values keeps the path in the range x 0 to 6.3 and y -2 to 3.5.
-			foo.x = Mathf.Abs(Mathf.Cos(timer)) * 6.3f;
-			foo.y = Mathf.Abs(Mathf.Sin(timer)) * 5.5f - 2.0f;
-			transform.position = foo;
+			pos.x = Mathf.Abs(Mathf.Cos(timer)) * 6.3f;
+			pos.y = Mathf.Abs(Mathf.Sin(timer)) * 5.5f - 2.0f;
+			transform.position = pos;
 		}
 	}
 
