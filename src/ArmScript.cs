@@ -37,9 +37,8 @@ public class ArmScript : MonoBehaviour
 
         transform.rotation = Quaternion.identity;
         transform.Rotate(new Vector3(0,0,angle));
-        // 0.017453292 converts degrees to radians (pi/180).
-        cos=Mathf.Cos(0.017453292f*angle);
-        sin=Mathf.Sin(0.017453292f*angle);
+        cos=Mathf.Cos(Mathf.Deg2Rad*angle);
+        sin=Mathf.Sin(Mathf.Deg2Rad*angle);
         // Facing right flips the horizontal component so the shot leaves on the side the arm
         // points.
         if (f==1) { sin= -sin; }

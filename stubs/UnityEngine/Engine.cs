@@ -233,6 +233,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = MathF.PI / 180f;
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Abs(float f) => MathF.Abs(f);
