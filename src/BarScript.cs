@@ -20,7 +20,7 @@ public class BarScript : MonoBehaviour
         Vector3 newscale = new Vector3(0.8f*curfill,0.8f,1.0f);
         transform.localScale = newscale;
         // Shifts left as it shrinks to keep the left edge fixed; at fill 0.5 x is -7.95.
-        Vector3 newpos = new Vector3(-7-(1.9f)*(1-curfill),3.6f,-0.2f);
+        Vector3 newpos = new Vector3(-7-1.9f*(1-curfill),3.6f,-0.2f);
         transform.position = newpos;
     }
 }

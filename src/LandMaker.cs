@@ -63,12 +63,12 @@ public class LandMaker : MonoBehaviour {
 				ocpos[whichpos] = true;
 				// Slot 0 is at x = 5.25 and slot 7 at x = -5.25, with 1.5 between slots. The z
 				// value also steps by 0.1 per slot, so neighbouring crates draw in a fixed order.
-				Transform newcrate = Instantiate(Crate, new Vector3(-1.5f * (whichpos - 3.5f), -3.33f, -2.9f + 0.1f*whichpos), Quaternion.identity);
+				Instantiate(Crate, new Vector3(-1.5f * (whichpos - 3.5f), -3.33f, -2.9f + 0.1f*whichpos), Quaternion.identity);
 				++numcrates;
 			}
 		}
 		for (int i = 0; i < level; i++) {
-			Transform newsaucer = Instantiate(Saucer, new Vector3(i*2, 3, -2), Quaternion.identity);
+			Instantiate(Saucer, new Vector3(i*2, 3, -2), Quaternion.identity);
 		}
 			
 		// These are snapshots taken at level start, so the starting values can be read back later.
@@ -191,7 +191,7 @@ public class LandMaker : MonoBehaviour {
 			// Hearts are 0.7 apart starting at x = -9.5, so 10 hearts reach x = -3.2. A health of
 			// zero or less shows no hearts.
 			float xpos = -9.5f + 0.7f * i; //fill the HUD with hearts
-			Transform newheart = Instantiate(heart, new Vector3(xpos, 5.0f, -0.1f), Quaternion.identity);
+			Instantiate(heart, new Vector3(xpos, 5.0f, -0.1f), Quaternion.identity);
 		}
 	}
 
