@@ -35,7 +35,7 @@ public class GuyScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (PlayerPrefs.GetInt("HasHead")==0) { nohead=true; };
+        if (PlayerPrefs.GetInt("HasHead")==0) { nohead=true; }
         if (PlayerPrefs.GetInt("NumLegs")==0) { walkspeed=0.8f; }
     }
 
@@ -87,8 +87,8 @@ public class GuyScript : MonoBehaviour
                 }
             }
         }
-        // badpress 1 stays set while presstimer runs, so a headless jet fires every frame until
-        // fuel runs out or the timer ends.
+        // A random jet zeroes presstimer on its first frame, so badpress 1 clears at the end of
+        // that frame and it fires once.
         if (Input.GetKeyDown(KeyCode.W) || badpress==1) {
             if (PlayerPrefs.GetInt("Fuel")<=0) {
                 // These early returns skip the rest of Update, including the presstimer countdown.
