@@ -99,12 +99,12 @@ public class LandMaker : MonoBehaviour {
 			Destroy(pack);
 		}
 		if (PlayerPrefs.GetInt("HasArm") == 0) {
-			GameObject pack = GameObject.Find("Arm");
-			Destroy(pack);
+			GameObject arm = GameObject.Find("Arm");
+			Destroy(arm);
 		}
 		if (PlayerPrefs.GetInt("HasHead") == 0) {
-			GameObject pack = GameObject.Find("Head");
-			Destroy(pack);
+			GameObject head = GameObject.Find("Head");
+			Destroy(head);
 		}
 	}
 	
